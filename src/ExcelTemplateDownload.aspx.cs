@@ -21,14 +21,14 @@ public partial class Base_FileUpload_ExcelTemplateDownload : System.Web.UI.Page
             bool isDetail = Request["isDetail"] == null ? false : Request["isDetail"].ToString() == "1";
             DataTable dt = new DataTable();
             string fileName = "";
-            string url = "";
+            string filePath = "";
             if (!isDetail)
             {
                 dt = sh.getTableData("select sExcelTemplate from bscDataBill where iFormID='" + iFormID.Replace("'", "''") + "'");
                 if (dt.Rows.Count > 0)
                 {
                     fileName = dt.Rows[0]["sExcelTemplate"].ToString();
-                    url = Server.MapPath("Files/Excel/ExcelTemplate/" + fileName);
+                    filePath = Server.MapPath("Files/Excel/ExcelTemplate/" + fileName);
                 }
                 else
                 {
@@ -43,7 +43,7 @@ public partial class Base_FileUpload_ExcelTemplateDownload : System.Web.UI.Page
                 if (dt.Rows.Count > 0)
                 {
                     fileName = dt.Rows[0]["sExcelTemplate"].ToString();
-                    url = Server.MapPath("Files/Excel/ExcelTemplate/" + fileName);
+                    filePath = Server.MapPath("Files/Excel/ExcelTemplate/" + fileName);
                 }
                 else
                 {
@@ -51,7 +51,7 @@ public partial class Base_FileUpload_ExcelTemplateDownload : System.Web.UI.Page
                     return;
                 }
             }
-            FileInfo fi = new FileInfo(url);
+            FileInfo fi = new FileInfo(filePath);
             if (fi.Exists)
             {
                 Response.Clear();
